@@ -66,9 +66,14 @@ public class Train_Selection : MonoBehaviour {
 
 
 	public void levelToLoad(int a){
+		if (PlayerPrefsX.GetBool ("level" + a)) {
+			return;
+		}
 		GameManager.Instance.selected_Level = a;
 
 		Debug.Log (GameManager.Instance.selected_Level);
+
+		Application.LoadLevel ("GamePlay");
 	}
 
 	void Set_Scene(){

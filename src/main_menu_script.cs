@@ -30,6 +30,7 @@ public class main_menu_script : MonoBehaviour
 
 		ConsoliAds.Instance.ShowBanner (0);
 
+		CheckForBanner ();
 	}
 
 	public void CheckForBanner()
@@ -122,6 +123,13 @@ public class main_menu_script : MonoBehaviour
 	{
 		Buy_Dialog.SetActive (false);
 
+		if (InAppStore.Buy ("removeAds")) {
+			PlayerPrefsX.SetBool ("removeAds", false);
+			CheckForBanner ();
+			AdsPurchased ();
+		} else {
+			AdsNotPurchased ();
+		}
 	}
 
 	public void Show_Dialog()

@@ -16,6 +16,7 @@ public class GameTest {
 		AudioListener.volume = 1;
 		Train_Selection.numLevel = 0;
 		GameManager.Instance = new GameManager ();
+		InAppStore.paid = false;
 		Console.SetOut (output);
 		Host.Start ();
 	}

@@ -23,7 +23,7 @@ public class Train : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		PlayerPrefs.SetInt ("trainspeed", (int) GameObject.Find ("Speed_Slider").GetComponent<Slider> ().value);
 	}
 
 	void OnTriggerEnter(Collider other){

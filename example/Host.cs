@@ -33,20 +33,22 @@ public static class Host {
 			return;
 		}
 		GameObject target = w.Length > 1 ? GameObject.Find (w [1]) : null;
-		GameObject train = GameObject.Find ("Engine1");
 		if (w.Length > 1 && !target) {
 			Console.WriteLine ("no active object " + w [1]);
 			return;
 		}
-		if (w.Length == 2 && (w [0] == "enter" || w [0] == "exit" || w [0] == "hit") && !train) {
+		bool contact = w.Length == 2 && (w [0] == "enter" || w [0] == "exit" || w [0] == "hit");
+		GameObject train = contact ? GameObject.Find ("Engine1") : null;
+		Slider slider = target ? target.GetComponent<Slider> () : null;
+		if (contact && !train) {
 			Console.WriteLine ("no train in this scene");
 			return;
 		}
 		if ((w.Length == 3 || w.Length == 4 && numbered) && w [0] == "click")
 			target.SendMessage (w [2], w.Length == 4 ? (object) number : null);
-		else if (w.Length == 3 && w [0] == "slide" && numbered && target.GetComponent<Slider> ()) {
-			if (target.GetComponent<Slider> ().interactable)
-				target.GetComponent<Slider> ().value = number;
+		else if (w.Length == 3 && w [0] == "slide" && numbered && slider) {
+			if (slider.interactable)
+				slider.value = number;
 			else
 				Console.WriteLine (w [1] + " is locked");
 		} else if (w.Length == 2 && w [0] == "enter")

@@ -109,9 +109,7 @@ public class Train_Selection : MonoBehaviour {
 
 	void lockCheck(int i){
 
-		GameObject a = GameObject.Find ("Lock" + i);
-
-		a.SetActive (false);
+		GameObject.Find ("Lock" + i).SetActive (false);
 
 
 	}

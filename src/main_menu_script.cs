@@ -79,9 +79,7 @@ public class main_menu_script : MonoBehaviour
 
 		yield return new WaitForSeconds (3);
 
-		AsyncOperation asyn = SceneManager.LoadSceneAsync ("Train_Selection");
-
-		yield return asyn;
+		yield return SceneManager.LoadSceneAsync ("Train_Selection");
 
 	}
 

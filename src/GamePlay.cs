@@ -256,7 +256,7 @@ public class GamePlay : MonoBehaviour {
 
 			print ("Train 1");
 
-			Player_Train.gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("1");
+			Player_Train.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("1");
 
 			break;
 
@@ -264,14 +264,14 @@ public class GamePlay : MonoBehaviour {
 
 			print ("Train 2");
 
-			Player_Train.gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("2");
+			Player_Train.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("2");
 
 			break;
 
 		case 2:
 			print ("Train 3");
 
-			Player_Train.gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("3");
+			Player_Train.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("3");
 
 			break;
 
@@ -279,7 +279,7 @@ public class GamePlay : MonoBehaviour {
 
 			print ("Train 4");
 
-			Player_Train.gameObject.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("4");
+			Player_Train.GetComponent<MeshRenderer>().material = Resources.Load<Material> ("4");
 
 			break;
 

@@ -12,7 +12,7 @@ public class Train_Selection : MonoBehaviour {
 	
 		if (numLevel==0) {
 
-			GameObject.Find("price").gameObject.SetActive(false);
+			GameObject.Find("price").SetActive(false);
 
 		}
 
@@ -45,19 +45,19 @@ public class Train_Selection : MonoBehaviour {
 
 		if (numLevel==1 && (!PlayerPrefsX.GetBool ("car2", true)) && GameObject.Find("price")) {
 
-			GameObject.Find("price").gameObject.SetActive(false);
+			GameObject.Find("price").SetActive(false);
 
 		}
 
 		if (numLevel==2 && (!PlayerPrefsX.GetBool ("car3", true)) && GameObject.Find("price")) {
 
-			GameObject.Find("price").gameObject.SetActive(false);
+			GameObject.Find("price").SetActive(false);
 
 		}
 
 		if (numLevel==3 && (!PlayerPrefsX.GetBool ("car4", true)) && GameObject.Find("price")) {
 
-			GameObject.Find("price").gameObject.SetActive(false);
+			GameObject.Find("price").SetActive(false);
 
 		}
 

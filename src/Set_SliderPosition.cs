@@ -7,7 +7,7 @@ public class Set_SliderPosition : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		switcher = FindObjectOfType<ZenFulcrum.Track.TrackSwitcher> ();
+		switcher = FindObjectOfType<TrackSwitcher> ();
 	}
 	
 	// Update is called once per frame

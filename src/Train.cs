@@ -160,7 +160,7 @@ public class Train : MonoBehaviour {
 
 			if (GameObject.Find ("Img_P").GetComponent<Image> ().fillAmount >= 0.99f) {
 
-				GameObject.Find ("Slider").GetComponent<UnityEngine.UI.Slider> ().interactable = false;
+				GameObject.Find ("Slider").GetComponent<Slider> ().interactable = false;
 
 				GameObject.Find("Img_P").GetComponent<Image>().fillAmount = 0;
 
@@ -176,7 +176,7 @@ public class Train : MonoBehaviour {
 
 	void train_Move(){
 
-		GameObject.Find ("Slider").GetComponent<UnityEngine.UI.Slider> ().interactable = true;
+		GameObject.Find ("Slider").GetComponent<Slider> ().interactable = true;
 
 		other_gm.SetActive (false);
 

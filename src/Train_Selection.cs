@@ -65,11 +65,11 @@ public class Train_Selection : MonoBehaviour {
 	}
 
 
-	public void levelToLoad(int a){
-		if (PlayerPrefsX.GetBool ("level" + a)) {
+	public void levelToLoad(int level){
+		if (PlayerPrefsX.GetBool ("level" + level)) {
 			return;
 		}
-		GameManager.Instance.selected_Level = a;
+		GameManager.Instance.selected_Level = level;
 
 		Debug.Log (GameManager.Instance.selected_Level);
 
